@@ -1,0 +1,50 @@
+// Stand-in for the product update server (and, beside it, the CA's services): a small program on
+// 127.0.0.1 that answers the client for real from its own data file. Not the real server.
+using System.Text.Json.Nodes;
+
+var builder = WebApplication.CreateBuilder(args);
+var app = builder.Build();
+var data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
+var run = Environment.GetEnvironmentVariable("TM_RUN") ?? Path.GetTempPath();
+
+// ProductUpdater.CheckForNewVersion: GET ?currentVersion=V, answered with an UpdateResponse.
+app.MapGet("/update", (HttpRequest req, string currentVersion) =>
+{
+    var update = data["update"];
+    if (!Version.TryParse(currentVersion ?? "", out var current))
+        return Results.Json(new { code = 400, message = "currentVersion is missing or not a version" }, statusCode: 400);
+    var newest = Version.Parse((string)update["version"]);
+    if (current >= newest)
+        return Results.Json(new { code = 201, message = "You are using the newest version" });
+    var package = Path.Combine(AppContext.BaseDirectory, (string)update["package"]);
+    return Results.Json(new
+    {
+        code = 200,
+        message = "A new version is available",
+        response = new
+        {
+            appName = (string)update["appName"],
+            version = newest.ToString(),
+            releaseDate = (string)update["releaseDate"],
+            fileSize = new FileInfo(package).Length.ToString(),
+            url = $"{req.Scheme}://{req.Host}/update/package"
+        }
+    });
+});
+app.MapGet("/update/package", () =>
+    Results.File(Path.Combine(AppContext.BaseDirectory, (string)data["update"]["package"]), "application/octet-stream"));
+
+// ProductUpdater.SendInstallInfo: GET ?info=JSON; each report is kept as a line of installs.log.
+app.MapGet("/install", (string info) =>
+{
+    if (string.IsNullOrEmpty(info)) return Results.BadRequest();
+    File.AppendAllText(Path.Combine(run, "installs.log"), info.ReplaceLineEndings(" ") + "\n");
+    app.Logger.LogInformation("Install report: {Info}", info);
+    return Results.Ok();
+});
+
+// The test CA's certificates, at the CA-issuer addresses that its certificates carry.
+app.MapGet("/ca.cer", () => Results.File(Path.Combine(run, "ca", "ca.cer"), "application/pkix-cert"));
+app.MapGet("/root.cer", () => Results.File(Path.Combine(run, "ca", "root.cer"), "application/pkix-cert"));
+
+app.Run();

@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using System.Linq;
+using TokenManager.Updater;
+using Xunit;
+
+namespace Tests
+{
+    // Jobs 2 and 21: the part under the window, against the update server stand-in.
+    public class UpdaterTests
+    {
+        public static readonly string Server = Environment.GetEnvironmentVariable("TM_SERVER") ?? "http://127.0.0.1:5080";
+
+        [Fact]
+        public void OlderVersionIsOfferedTheNewestWithItsDetails()
+        {
+            var resp = ProductUpdater.CheckForNewVersion(Server + "/update", "1.0.0");
+            Assert.Equal(ProductUpdater.Code.SUCCESSFULL, resp.code);
+            Assert.Equal("2.1.0", resp.response.version);
+            Assert.False(string.IsNullOrEmpty(resp.response.appName));
+            Assert.False(string.IsNullOrEmpty(resp.response.releaseDate));
+            using (var web = new System.Net.WebClient())
+                Assert.Equal(resp.response.fileSize, web.DownloadData(resp.response.url).Length.ToString());
+        }
+
+        [Fact]
+        public void NewestVersionGets201()
+        {
+            Assert.Equal(ProductUpdater.Code.SUCCESSFULL_BUT_NOT_GOOD, ProductUpdater.CheckForNewVersion(Server + "/update", "2.1.0").code);
+        }
+
+        [Fact]
+        public void FailuresGiveNull()
+        {
+            // a bad version (HTTP 400), a server that is down, a body that is not JSON
+            Assert.Null(ProductUpdater.CheckForNewVersion(Server + "/update", "abc"));
+            Assert.Null(ProductUpdater.CheckForNewVersion("http://127.0.0.1:9", "1.0.0"));
+            Assert.Null(ProductUpdater.CheckForNewVersion(Server + "/update/package", "1.0.0"));
+        }
+
+        [Fact]
+        public void InstallInfoReachesTheServer()
+        {
+            string json = "{\"productId\":7,\"machineId\":\"" + Guid.NewGuid() + "\"}";
+            ProductUpdater.SendInstallInfo(Server + "/install", json);
+            string log = Path.Combine(Environment.GetEnvironmentVariable("TM_RUN"), "installs.log");
+            Assert.Contains(json, File.ReadAllLines(log));
+        }
+    }
+}
