@@ -25,8 +25,8 @@ make_token() {
     -subj "/C=VN/O=NORVOVAN Test/CN=NORVOVAN Test Root CA" \
     -addext "basicConstraints=critical,CA:true" -addext "keyUsage=critical,keyCertSign,cRLSign" 2>/dev/null
   openssl req -newkey rsa:2048 -nodes -keyout "$ca/ca.key" -out "$ca/ca.csr" -subj "/C=VN/O=NORVOVAN Test/CN=NORVOVAN Test CA" 2>/dev/null
-  printf 'basicConstraints=critical,CA:true\nkeyUsage=critical,keyCertSign,cRLSign,digitalSignature\nauthorityInfoAccess=caIssuers;URI:http://127.0.0.1:%s/root.cer\n' $PORT > "$ca/ca.ext"
-  openssl x509 -req -in "$ca/ca.csr" -CA "$ca/root.crt" -CAkey "$ca/root.key" -set_serial 1 -days 3650 -extfile "$ca/ca.ext" -out "$ca/ca.crt" 2>/dev/null
+  printf 'basicConstraints=critical,CA:true\nkeyUsage=critical,keyCertSign,cRLSign,digitalSignature\nsubjectKeyIdentifier=hash\nauthorityKeyIdentifier=keyid\nauthorityInfoAccess=caIssuers;URI:http://127.0.0.1:%s/root.cer\n' $PORT > "$ca/ca.ext"
+  openssl x509 -req -in "$ca/ca.csr" -CA "$ca/root.crt" -CAkey "$ca/root.key" -set_serial 0x$(openssl rand -hex 8) -days 3650 -extfile "$ca/ca.ext" -out "$ca/ca.crt" 2>/dev/null
   openssl x509 -in "$ca/root.crt" -outform DER -out "$ca/root.cer"
   openssl x509 -in "$ca/ca.crt" -outform DER -out "$ca/ca.cer"
   cat > "$ca/ca.cnf" <<CNF

@@ -6,6 +6,7 @@ var builder = WebApplication.CreateBuilder(args);
 var app = builder.Build();
 var data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
 var run = Environment.GetEnvironmentVariable("TM_RUN") ?? Path.GetTempPath();
+var ca = new TestCa(Path.Combine(run, "ca"));
 
 // ProductUpdater.CheckForNewVersion: GET ?currentVersion=V, answered with an UpdateResponse.
 app.MapGet("/update", (HttpRequest req, string currentVersion) =>
@@ -46,5 +47,13 @@ app.MapGet("/install", (string info) =>
 // The test CA's certificates, at the CA-issuer addresses that its certificates carry.
 app.MapGet("/ca.cer", () => Results.File(Path.Combine(run, "ca", "ca.cer"), "application/pkix-cert"));
 app.MapGet("/root.cer", () => Results.File(Path.Combine(run, "ca", "root.cer"), "application/pkix-cert"));
+
+// The test CA's OCSP responder (RFC 6960 over HTTP POST).
+app.MapPost("/ocsp", async (HttpRequest req) =>
+{
+    using var body = new MemoryStream();
+    await req.Body.CopyToAsync(body);
+    return Results.Bytes(ca.AnswerOcsp(body.ToArray()), "application/ocsp-response");
+});
 
 app.Run();
