@@ -66,7 +66,11 @@ CNF
   $p11 --write-object "$ee.pub.der" --type pubkey >/dev/null 2>&1
   $p11 --write-object "$ee.cer" --type cert >/dev/null 2>&1
   rm -f "$ee.key" "$ee.key.der" "$ee.csr"
-  echo "token: user PIN $USER_PIN, SO PIN $SO_PIN (SOFTHSM2_CONF=$SOFTHSM2_CONF)"
+  # The CA service's seed data, with this token's serial (known only now) as its customer's.
+  local serial
+  serial=$(pkcs11-tool --module /usr/lib/softhsm/libsofthsm2.so -L 2>/dev/null | awk '/serial num/ {print $NF; exit}')
+  sed "s/@TOKEN_SERIAL@/$serial/" "$ROOT/stubs/Server/data.json" > "$RUN/data.json"
+  echo "token: serial $serial, user PIN $USER_PIN, SO PIN $SO_PIN (SOFTHSM2_CONF=$SOFTHSM2_CONF)"
   echo "certificate: $(openssl x509 -in "$ee.crt" -noout -serial -subject -nameopt utf8)"
 }
 
@@ -76,6 +80,7 @@ start() {
   nohup dotnet "$ROOT/stubs/Server/bin/Debug/net10.0/Server.dll" --urls "http://127.0.0.1:$PORT" > "$RUN/server.log" 2>&1 &
   echo $! > "$RUN/server.pid"
   for _ in $(seq 1 60); do curl -sf "http://127.0.0.1:$PORT/ca.cer" >/dev/null && break; sleep 0.5; done
+  curl -sf "http://127.0.0.1:$PORT/ca.cer" >/dev/null || { cat "$RUN/server.log"; exit 1; }
   echo "server: http://127.0.0.1:$PORT (log $RUN/server.log)"
 }
 

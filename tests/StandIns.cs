@@ -20,6 +20,8 @@ namespace Tests
         public const string SoPin = "87654321";
         public static readonly string Run = Environment.GetEnvironmentVariable("TM_RUN");
 
+        public static string TokenSerial => TokenConnector.GetInstance().GetHardwareInfo().SerialNumber;
+
         public static X509Certificate2 FirstCertificate()
         {
             return TokenCertificateUtil.ListAllCertificates().First(c => c.Issuer.Contains("NORVOVAN Test CA"));
@@ -35,6 +37,17 @@ namespace Tests
                 process.WaitForExit();
                 Assert.True(process.ExitCode == 0, "openssl " + args + ": " + error);
                 return output;
+            }
+        }
+
+        /// <summary>
+        /// The CA operator approves the token's renewal request for the certificate.
+        /// </summary>
+        public static void Approve(string certSerial)
+        {
+            using (var web = new System.Net.WebClient())
+            {
+                web.UploadString($"http://127.0.0.1:5080/approve?tokenSerial={TokenSerial}&certSerial={certSerial}", "");
             }
         }
 

@@ -1,12 +1,19 @@
-// Stand-in for the product update server (and, beside it, the CA's services): a small program on
-// 127.0.0.1 that answers the client for real from its own data file. Not the real server.
+// Stand-in for the product update server and the CA's services (FrontendWS, OCSP, CA-issuer
+// addresses): a small program on 127.0.0.1 that answers the client for real from the data file that
+// stubs/standins.sh copies into the run folder (TM_RUN). Not the real servers.
 using System.Text.Json.Nodes;
+using SoapCore;
+using TokenManager.EntityService.FrontendWSService;
+
+var run = Environment.GetEnvironmentVariable("TM_RUN") ?? Path.GetTempPath();
+var data = JsonNode.Parse(File.ReadAllText(Path.Combine(run, "data.json")));
+var ca = new TestCa(Path.Combine(run, "ca"));
+var frontend = new FrontendService(ca, data, Path.Combine(run, "mail.log"));
 
 var builder = WebApplication.CreateBuilder(args);
+builder.Services.AddSoapCore();
+builder.Services.AddSingleton<FrontendWS>(frontend);
 var app = builder.Build();
-var data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
-var run = Environment.GetEnvironmentVariable("TM_RUN") ?? Path.GetTempPath();
-var ca = new TestCa(Path.Combine(run, "ca"));
 
 // ProductUpdater.CheckForNewVersion: GET ?currentVersion=V, answered with an UpdateResponse.
 app.MapGet("/update", (HttpRequest req, string currentVersion) =>
@@ -47,6 +54,11 @@ app.MapGet("/install", (string info) =>
 // The test CA's certificates, at the CA-issuer addresses that its certificates carry.
 app.MapGet("/ca.cer", () => Results.File(Path.Combine(run, "ca", "ca.cer"), "application/pkix-cert"));
 app.MapGet("/root.cer", () => Results.File(Path.Combine(run, "ca", "root.cer"), "application/pkix-cert"));
+
+// The CA's FrontendWS web service (SOAP 1.1), and its operator's approval of a renewal request.
+((IApplicationBuilder)app).UseSoapEndpoint<FrontendWS>("/FrontendWS", new SoapEncoderOptions(), SoapSerializer.XmlSerializer);
+app.MapPost("/approve", (string tokenSerial, string certSerial) =>
+    frontend.Approve(tokenSerial, certSerial) ? Results.Text("APPROVED") : Results.NotFound("No pending request"));
 
 // The test CA's OCSP responder (RFC 6960 over HTTP POST).
 app.MapPost("/ocsp", async (HttpRequest req) =>

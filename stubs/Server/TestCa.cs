@@ -44,16 +44,27 @@ public class TestCa
             CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
 
     /// <summary>
-    /// Issues a certificate for the PEM request's key to subject (an openssl "/CN=..." name); DER.
+    /// A certificate that the CA issued, by serial.
     /// </summary>
-    public byte[] Issue(string csrPem, string subject)
+    public X509Certificate Certificate(string serial)
+    {
+        string name = NormalSerial(serial);
+        name = name.Length % 2 == 1 ? "0" + name : name;
+        return new X509CertificateParser().ReadCertificate(File.ReadAllBytes(Path.Combine(_dir, "newcerts", name + ".pem")));
+    }
+
+    /// <summary>
+    /// Issues a certificate for the PEM request's key and subject, valid until endDate; DER.
+    /// </summary>
+    public byte[] Issue(string csrPem, DateTime endDate)
     {
         string csr = Path.Combine(_dir, Guid.NewGuid() + ".csr"), crt = Path.ChangeExtension(csr, ".crt");
         File.WriteAllText(csr, csrPem);
         try
         {
             var start = new ProcessStartInfo("openssl") { RedirectStandardError = true };
-            foreach (var arg in new[] { "ca", "-batch", "-utf8", "-config", Path.Combine(_dir, "ca.cnf"), "-in", csr, "-out", crt, "-subj", subject })
+            foreach (var arg in new[] { "ca", "-batch", "-config", Path.Combine(_dir, "ca.cnf"), "-in", csr, "-out", crt,
+                                        "-enddate", endDate.ToUniversalTime().ToString("yyyyMMddHHmmss'Z'") })
                 start.ArgumentList.Add(arg);
             using var process = Process.Start(start);
             string error = process.StandardError.ReadToEnd();
