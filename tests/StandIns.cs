@@ -52,13 +52,14 @@ namespace Tests
         }
 
         /// <summary>
-        /// The test CA issues a certificate for the request (PEM text) to the given subject.
+        /// The test CA issues a certificate for the request (PEM text) to the given subject;
+        /// dates are more options of openssl ca (-startdate, -enddate, -days).
         /// </summary>
-        public static X509Certificate2 Issue(string csrPem, string subject)
+        public static X509Certificate2 Issue(string csrPem, string subject, string dates = "")
         {
             string csr = Path.Combine(Run, Guid.NewGuid() + ".csr"), crt = Path.ChangeExtension(csr, ".crt");
             File.WriteAllText(csr, csrPem);
-            Openssl($"ca -batch -utf8 -config {Run}/ca/ca.cnf -in {csr} -out {crt} -subj \"{subject}\"");
+            Openssl($"ca -batch -utf8 -config {Run}/ca/ca.cnf -in {csr} -out {crt} -subj \"{subject}\" {dates}");
             return new X509Certificate2(crt);
         }
     }

@@ -1,12 +1,16 @@
 using System;
 using System.IO;
-using System.Linq;
+using System.Net.NetworkInformation;
+using Microsoft.Win32;
+using Newtonsoft.Json;
+using TokenManager.Pkcs11Service;
 using TokenManager.Updater;
+using TokenManager.Util;
 using Xunit;
 
 namespace Tests
 {
-    // Jobs 2 and 21: the part under the window, against the update server stand-in.
+    // Jobs 2, 20 and 21: the part under the window, against the update server stand-in.
     public class UpdaterTests
     {
         public static readonly string Server = Environment.GetEnvironmentVariable("TM_SERVER") ?? "http://127.0.0.1:5080";
@@ -41,10 +45,33 @@ namespace Tests
         [Fact]
         public void InstallInfoReachesTheServer()
         {
-            string json = "{\"productId\":7,\"machineId\":\"" + Guid.NewGuid() + "\"}";
-            ProductUpdater.SendInstallInfo(Server + "/install", json);
-            string log = Path.Combine(Environment.GetEnvironmentVariable("TM_RUN"), "installs.log");
-            Assert.Contains(json, File.ReadAllLines(log));
+            // What the welcome page shows and _sendInstallInfor sends, from the installer's
+            // registry values, the machine and the token.
+            SystemUtil.SetAppRegKey("Version", "2.0.0");
+            try
+            {
+                string json = JsonConvert.SerializeObject(new
+                {
+                    productId = 7,
+                    version = SystemUtil.GetAppRegKey("Version"),
+                    machineId = SystemUtil.GetMotherBoardID(),
+                    clientIp = SystemUtil.GetLocalIpv4(NetworkInterfaceType.Ethernet),
+                    clientOs = SystemUtil.GetWindowsVersion(),
+                    tokenName = TokenConnector.GetInstance().GetTokenInfo().Name,
+                    tokenSerial = StandIns.TokenSerial
+                });
+                Assert.Contains("\"version\":\"2.0.0\"", json);
+                ProductUpdater.SendInstallInfo(Server + "/install", json);
+                Assert.Contains(json, File.ReadAllLines(Path.Combine(StandIns.Run, "installs.log")));
+                Assert.Equal(ProductUpdater.Code.SUCCESSFULL, ProductUpdater.CheckForNewVersion(Server + "/update", SystemUtil.GetAppRegKey("Version")).code);
+            }
+            finally
+            {
+                using (var key = Registry.CurrentUser.OpenSubKey(@"Software\NORVOVAN CA\Token Manager", true))
+                {
+                    key.DeleteValue("Version");
+                }
+            }
         }
     }
 }

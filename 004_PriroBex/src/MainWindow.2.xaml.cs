@@ -22,8 +22,6 @@ using PriroBex.Domain;
 using PriroBex.Models;
 using System.Security.Cryptography.X509Certificates;
 using Org.BouncyCastle.X509;
-using TokenManager.Core;
-using TokenManager.Pkcs11Service.Exceptions;
 using System.Threading;
 using MaterialDesignThemes.Wpf;
 using TokenManager.Entities;
@@ -138,6 +136,35 @@ namespace PriroBex
             catch (Exception e)
             {
                 // Any failure is only logged, so a renewal-check error never reaches the user.
+                _log.Error(e);
+            }
+        }
+        #endregion
+
+        #region Server notifications
+        /// <summary>
+        /// Fetches the token's notifications from the CA and gives the News pane its model; a
+        /// failed call or an ERR answer leaves the pane as it is.
+        /// </summary>
+        private void _getServerNotifications()
+        {
+            try
+            {
+                var info = TokenConnector.GetInstance().GetHardwareInfo();
+                string resp = NorvovanCAClientWS.GetInstance(App.IsDevMode).GetNotifications(info.SerialNumber);
+                if (resp == null || resp.ToUpper().StartsWith("ERR"))
+                {
+                    _log.Warn("Cannot get notifications: " + resp);
+                    return;
+                }
+                var items = JsonConvert.DeserializeObject<List<ServerNotification>>(resp);
+                Dispatcher.BeginInvoke((Action)(() =>
+                {
+                    ((News)((MainWindowViewModel)DataContext).MenuItems[2].ContentModel).DataContext = new NewsViewModel(items);
+                }));
+            }
+            catch (Exception e)
+            {
                 _log.Error(e);
             }
         }

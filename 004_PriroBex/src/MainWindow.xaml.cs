@@ -65,9 +65,9 @@ namespace PriroBex
         {
             if (_firstLoadEvent)
             {
-                string sendingInstallInfo = "false";
-                // With sendingInstallInfo fixed to "false", this test is never true, so startup
-                // always takes the token-check branch below.
+                string sendingInstallInfo = ((MainWindowViewModel)DataContext).FirstRun.ToString();
+                // On the first run (no "first_run" key yet) the welcome page asks whether to send
+                // the install details; otherwise startup takes the token-check branch below.
                 if (string.IsNullOrEmpty(sendingInstallInfo) || "true".Equals(sendingInstallInfo.ToLower()))
                 {
                     try

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using LanguageService;
 using PriroBex.Models;
 using MaterialDesignThemes.Wpf;
 namespace PriroBex

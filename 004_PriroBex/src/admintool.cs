@@ -68,7 +68,7 @@ namespace PriroBex
         /// key by copying that key's label and CKA_ID. Requires a logged-in user session because
         /// private keys are searched.
         /// </summary>
-        public static ObjectHandle ImportCertificate(Session session, byte[] certificate)
+        public static IObjectHandle ImportCertificate(ISession session, byte[] certificate)
         {
             X509Certificate bcCert = new X509CertificateParser().ReadCertificate(certificate);
 
@@ -81,16 +81,16 @@ namespace PriroBex
 
 
             // Define search template for corresponding RSA private key
-            var searchTemplate = new List<ObjectAttribute>();
-            searchTemplate.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY));
-            searchTemplate.Add(new ObjectAttribute(CKA.CKA_KEY_TYPE, CKK.CKK_RSA));
+            var searchTemplate = new List<IObjectAttribute>();
+            searchTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY));
+            searchTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_KEY_TYPE, CKK.CKK_RSA));
             // ToByteArrayUnsigned drops the leading zero sign byte, giving the big-endian unsigned
             // form PKCS#11 stores for CKA_MODULUS; a signed encoding would not match.
-            searchTemplate.Add(new ObjectAttribute(CKA.CKA_MODULUS, pubKey.Modulus.ToByteArrayUnsigned()));
-            searchTemplate.Add(new ObjectAttribute(CKA.CKA_PUBLIC_EXPONENT, pubKey.Exponent.ToByteArrayUnsigned()));
+            searchTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_MODULUS, pubKey.Modulus.ToByteArrayUnsigned()));
+            searchTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_PUBLIC_EXPONENT, pubKey.Exponent.ToByteArrayUnsigned()));
 
             // Find all objects that match specified template
-            List<ObjectHandle> foundObjects = session.FindAllObjects(searchTemplate);
+            List<IObjectHandle> foundObjects = session.FindAllObjects(searchTemplate);
             // Zero matches and duplicate matches both fail, so a certificate is never attached to
             // an ambiguous key.
             if (foundObjects.Count != 1)
@@ -99,7 +99,7 @@ namespace PriroBex
             }
 
             // First found object is private key that corresponds to our public key
-            ObjectHandle privateKey = foundObjects[0];
+            IObjectHandle privateKey = foundObjects[0];
 
             // Define attribute types to be retrieved
             var attributeTypes = new List<CKA>();
@@ -109,27 +109,27 @@ namespace PriroBex
             attributeTypes.Add(CKA.CKA_ID);
 
             // Get selected attributes of the given object 
-            List<ObjectAttribute> attributes = session.GetAttributeValue(privateKey, attributeTypes);
+            List<IObjectAttribute> attributes = session.GetAttributeValue(privateKey, attributeTypes);
 
             // Define template for X.509 certificate we want to create
-            var certificateTemplate = new List<ObjectAttribute>();
-            certificateTemplate.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_CERTIFICATE));
-            certificateTemplate.Add(new ObjectAttribute(CKA.CKA_TOKEN, true));
+            var certificateTemplate = new List<IObjectAttribute>();
+            certificateTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_CLASS, CKO.CKO_CERTIFICATE));
+            certificateTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_TOKEN, true));
             // Stored as a public object, so the certificate can be read without logging in.
-            certificateTemplate.Add(new ObjectAttribute(CKA.CKA_PRIVATE, false));
-            certificateTemplate.Add(new ObjectAttribute(CKA.CKA_MODIFIABLE, true));
-            certificateTemplate.Add(new ObjectAttribute(CKA.CKA_LABEL, attributes[0].GetValueAsString()));
-            certificateTemplate.Add(new ObjectAttribute(CKA.CKA_CERTIFICATE_TYPE, CKC.CKC_X_509));
-            certificateTemplate.Add(new ObjectAttribute(CKA.CKA_TRUSTED, false));
-            certificateTemplate.Add(new ObjectAttribute(CKA.CKA_SUBJECT, bcCert.SubjectDN.GetDerEncoded()));
+            certificateTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_PRIVATE, false));
+            certificateTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_MODIFIABLE, true));
+            certificateTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_LABEL, attributes[0].GetValueAsString()));
+            certificateTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_CERTIFICATE_TYPE, CKC.CKC_X_509));
+            certificateTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_TRUSTED, false));
+            certificateTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_SUBJECT, bcCert.SubjectDN.GetDerEncoded()));
             // Sharing CKA_ID with the private key is what ties the certificate to its key for
             // applications that pair objects by ID.
-            certificateTemplate.Add(new ObjectAttribute(CKA.CKA_ID, attributes[1].GetValueAsByteArray()));
-            certificateTemplate.Add(new ObjectAttribute(CKA.CKA_ISSUER, bcCert.IssuerDN.GetDerEncoded()));
+            certificateTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_ID, attributes[1].GetValueAsByteArray()));
+            certificateTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_ISSUER, bcCert.IssuerDN.GetDerEncoded()));
             // CKA_SERIAL_NUMBER takes the DER-encoded INTEGER, tag and length included, not the
             // raw serial bytes.
-            certificateTemplate.Add(new ObjectAttribute(CKA.CKA_SERIAL_NUMBER, new DerInteger(bcCert.SerialNumber).GetDerEncoded()));
-            certificateTemplate.Add(new ObjectAttribute(CKA.CKA_VALUE, bcCert.GetEncoded()));
+            certificateTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_SERIAL_NUMBER, new DerInteger(bcCert.SerialNumber).GetDerEncoded()));
+            certificateTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_VALUE, bcCert.GetEncoded()));
 
             // Create certificate object in token
             return session.CreateObject(certificateTemplate);
@@ -311,15 +311,15 @@ namespace PriroBex
         {
             List<P11Object> p11Objects = new List<P11Object>();
 
-            Session session = _connector.OpenUserSession(_userPin);
+            ISession session = _connector.OpenUserSession(_userPin);
 
             // Define search template
-            var searchTemplate = new List<ObjectAttribute>();
-            searchTemplate.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY));
+            var searchTemplate = new List<IObjectAttribute>();
+            searchTemplate.Add(session.Factories.ObjectAttributeFactory.Create(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY));
 
             // Search Objects
             session.FindObjectsInit(searchTemplate);
-            List<ObjectHandle> foundObjects = session.FindObjects(1000);
+            List<IObjectHandle> foundObjects = session.FindObjects(1000);
             foreach (var objectHandle in foundObjects)
             {
                 var attributesToReturn = new List<CKA>();
@@ -328,7 +328,7 @@ namespace PriroBex
                 attributesToReturn.Add(CKA.CKA_ID);
 
                 // Only the label (index 1) is used; key type and ID are fetched but not displayed.
-                List<ObjectAttribute> attributes = session.GetAttributeValue(objectHandle, attributesToReturn);
+                List<IObjectAttribute> attributes = session.GetAttributeValue(objectHandle, attributesToReturn);
                 p11Objects.Add(new P11Object()
                 {
                     ClassName = "CKO_PRIVATE_KEY",

@@ -7,6 +7,7 @@ using System.Text;
 using log4net;
 using Net.Pkcs11Interop.Common;
 using Net.Pkcs11Interop.HighLevelAPI;
+using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Math;
@@ -161,6 +162,31 @@ namespace TokenManager.Pkcs11Service
                 }
                 session.Logout();
             }
+        }
+
+        /// <summary>
+        /// Stores a DER certificate on the token as a public object under label, with the CKA_ID
+        /// of its key pair.
+        /// </summary>
+        public static IObjectHandle CreateCertificateObject(ISession session, byte[] certificate, string label, byte[] id)
+        {
+            Org.BouncyCastle.X509.X509Certificate cert = new X509CertificateParser().ReadCertificate(certificate);
+            var factory = session.Factories.ObjectAttributeFactory;
+            return session.CreateObject(new List<IObjectAttribute>
+            {
+                factory.Create(CKA.CKA_CLASS, CKO.CKO_CERTIFICATE),
+                factory.Create(CKA.CKA_TOKEN, true),
+                factory.Create(CKA.CKA_PRIVATE, false),
+                factory.Create(CKA.CKA_MODIFIABLE, true),
+                factory.Create(CKA.CKA_LABEL, label),
+                factory.Create(CKA.CKA_CERTIFICATE_TYPE, CKC.CKC_X_509),
+                factory.Create(CKA.CKA_TRUSTED, false),
+                factory.Create(CKA.CKA_SUBJECT, cert.SubjectDN.GetDerEncoded()),
+                factory.Create(CKA.CKA_ID, id),
+                factory.Create(CKA.CKA_ISSUER, cert.IssuerDN.GetDerEncoded()),
+                factory.Create(CKA.CKA_SERIAL_NUMBER, new DerInteger(cert.SerialNumber).GetDerEncoded()),
+                factory.Create(CKA.CKA_VALUE, certificate)
+            });
         }
 
         internal static RsaKeyParameters GetRsaPublicKey(byte[] certRaw)

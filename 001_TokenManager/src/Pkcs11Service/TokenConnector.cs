@@ -21,6 +21,12 @@ namespace TokenManager.Pkcs11Service
         private static readonly object _lock = new object();
         private static TokenConnector _instance;
 
+        /// <summary>
+        /// Each module is loaded once per process: connectors to the same module share it, so one
+        /// connector going away does not finalize the module under another.
+        /// </summary>
+        private static readonly Dictionary<string, IPkcs11Library> _libraries = new Dictionary<string, IPkcs11Library>();
+
         private readonly IPkcs11Library _library;
         private readonly ISlot _slot;
         private readonly string _provider;
@@ -60,10 +66,17 @@ namespace TokenManager.Pkcs11Service
         /// </summary>
         private static TokenConnector _connect(string provider, int? slotIndex)
         {
-            IPkcs11Library library = null;
             try
             {
-                library = _factories.Pkcs11LibraryFactory.LoadPkcs11Library(_factories, provider, AppType.MultiThreaded);
+                IPkcs11Library library;
+                lock (_lock)
+                {
+                    if (!_libraries.TryGetValue(provider, out library))
+                    {
+                        library = _factories.Pkcs11LibraryFactory.LoadPkcs11Library(_factories, provider, AppType.MultiThreaded);
+                        _libraries.Add(provider, library);
+                    }
+                }
                 List<ISlot> slots = library.GetSlotList(SlotsType.WithOrWithoutTokenPresent);
                 int index = slotIndex ?? slots.FindIndex(s => s.GetSlotInfo().SlotFlags.TokenPresent
                                                           && s.GetTokenInfo().TokenFlags.TokenInitialized);
@@ -77,7 +90,6 @@ namespace TokenManager.Pkcs11Service
             {
                 _log.Error("Cannot connect PKCS#11 module " + provider, e);
             }
-            library?.Dispose();
             return null;
         }
 
@@ -170,15 +182,21 @@ namespace TokenManager.Pkcs11Service
         }
 
         /// <summary>
-        /// Drops the program's connection; the next GetInstance() looks for the token again.
+        /// Drops the program's connection and unloads its module; the next GetInstance() loads it
+        /// and looks for the token again.
         /// </summary>
         public static void DisconnectToken()
         {
             lock (_lock)
             {
+                if (_instance == null)
+                {
+                    return;
+                }
+                _libraries.Remove(_instance._provider);
                 try
                 {
-                    _instance?._library.Dispose();
+                    _instance._library.Dispose();
                 }
                 catch (Exception e)
                 {

@@ -5,11 +5,9 @@ using System.Security.Cryptography.X509Certificates;
 using log4net;
 using Net.Pkcs11Interop.Common;
 using Net.Pkcs11Interop.HighLevelAPI;
-using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Pkcs;
-using Org.BouncyCastle.X509;
 
 namespace TokenManager.Pkcs11Service
 {
@@ -112,23 +110,7 @@ namespace TokenManager.Pkcs11Service
                         return -1;
                     }
                     byte[] id = session.GetAttributeValue(privateKey, new List<CKA> { CKA.CKA_ID })[0].GetValueAsByteArray();
-                    Org.BouncyCastle.X509.X509Certificate bcCert = new X509CertificateParser().ReadCertificate(cert.RawData);
-                    var factory = session.Factories.ObjectAttributeFactory;
-                    session.CreateObject(new List<IObjectAttribute>
-                    {
-                        factory.Create(CKA.CKA_CLASS, CKO.CKO_CERTIFICATE),
-                        factory.Create(CKA.CKA_TOKEN, true),
-                        factory.Create(CKA.CKA_PRIVATE, false),
-                        factory.Create(CKA.CKA_MODIFIABLE, true),
-                        factory.Create(CKA.CKA_LABEL, label),
-                        factory.Create(CKA.CKA_CERTIFICATE_TYPE, CKC.CKC_X_509),
-                        factory.Create(CKA.CKA_TRUSTED, false),
-                        factory.Create(CKA.CKA_SUBJECT, bcCert.SubjectDN.GetDerEncoded()),
-                        factory.Create(CKA.CKA_ID, id),
-                        factory.Create(CKA.CKA_ISSUER, bcCert.IssuerDN.GetDerEncoded()),
-                        factory.Create(CKA.CKA_SERIAL_NUMBER, new DerInteger(bcCert.SerialNumber).GetDerEncoded()),
-                        factory.Create(CKA.CKA_VALUE, cert.RawData)
-                    });
+                    Pkcs11Util.CreateCertificateObject(session, cert.RawData, label, id);
                     // The pair has its certificate: its request no longer waits.
                     foreach (var request in _pendingRequests(session).Where(r => _requestKey(r.Item2).Equals(publicKey)))
                     {

@@ -15,6 +15,11 @@ namespace PriroBex.Models
         public string CustomerEmail { get; set; }
 
         /// <summary>
+        /// The name the customer types for the request; the service pack reply carries none.
+        /// </summary>
+        public string CustomerName { get; set; }
+
+        /// <summary>
         /// Builds the pack list from a comma-separated string of codes; each code is both the value
         /// and the text before the year label, so "1,2" gives "1 &lt;year&gt;" and "2
         /// &lt;year&gt;". An empty string still yields one item with an empty code. Validity items

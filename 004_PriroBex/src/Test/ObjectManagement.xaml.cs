@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Markup;
-using TokenManager.Pkcs11Service.Pkcs11Library.Win;
 
 namespace PriroBex.Test
 {
