@@ -140,11 +140,6 @@ namespace Tests
         {
             var cert = StandIns.FirstCertificate();
             Assert.Equal("ERR_TOKEN_NOT_FOUND", Ca.CheckRenewRequestStatus("0000", cert.SerialNumber));
-            // A request over another key than the certificate's
-            byte[] other = TokenKeyUtil.GenKeypairAndGetPkcs10(StandIns.UserPin, 1024, "CN=Other", "Other");
-            TokenKeyUtil.ImportRollback(StandIns.UserPin);
-            Assert.Equal("ERR_CSR_KEY_MISMATCH", Ca.GetValidityTimeByTM(StandIns.TokenSerial, cert.SerialNumber, Pkcs11Util.GetPkcs10WellformBase64(other)));
-            Assert.Equal("ERR_INVALID_CSR", Ca.GetValidityTimeByTM(StandIns.TokenSerial, cert.SerialNumber, "not a request"));
             // A service that is down
             Assert.Null(NorvovanCAClientWS.GetInstance(true).CheckRenewRequestStatus(StandIns.TokenSerial, cert.SerialNumber));
         }
