@@ -10,7 +10,6 @@ using Net.Pkcs11Interop.HighLevelAPI;
 using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto.Parameters;
-using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Pkcs;
 using Org.BouncyCastle.X509;
 
@@ -139,10 +138,7 @@ namespace TokenManager.Pkcs11Service
             RsaKeyParameters publicKey = GetRsaPublicKey(cert.RawData);
             using (ISession session = TokenConnector.GetInstance().OpenUserSession(pin))
             {
-                foreach (var key in FindKeys(session, CKO.CKO_PRIVATE_KEY, publicKey).Concat(FindKeys(session, CKO.CKO_PUBLIC_KEY, publicKey)))
-                {
-                    session.DestroyObject(key);
-                }
+                DestroyKeyPair(session, publicKey);
                 session.Logout();
             }
         }
@@ -200,26 +196,30 @@ namespace TokenManager.Pkcs11Service
         }
 
         /// <summary>
-        /// The keys of the given class whose modulus and exponent are those of publicKey.
+        /// The keys of the given class whose modulus and exponent are those of publicKey; the
+        /// token matches them, as PKCS#11 keeps both as unsigned big-endian bytes.
         /// </summary>
         internal static List<IObjectHandle> FindKeys(ISession session, CKO keyClass, RsaKeyParameters publicKey)
         {
-            var found = new List<IObjectHandle>();
-            var template = new List<IObjectAttribute>
+            var factory = session.Factories.ObjectAttributeFactory;
+            return session.FindAllObjects(new List<IObjectAttribute>
             {
-                session.Factories.ObjectAttributeFactory.Create(CKA.CKA_CLASS, keyClass),
-                session.Factories.ObjectAttributeFactory.Create(CKA.CKA_KEY_TYPE, CKK.CKK_RSA)
-            };
-            foreach (var handle in session.FindAllObjects(template))
+                factory.Create(CKA.CKA_CLASS, keyClass),
+                factory.Create(CKA.CKA_KEY_TYPE, CKK.CKK_RSA),
+                factory.Create(CKA.CKA_MODULUS, publicKey.Modulus.ToByteArrayUnsigned()),
+                factory.Create(CKA.CKA_PUBLIC_EXPONENT, publicKey.Exponent.ToByteArrayUnsigned())
+            });
+        }
+
+        /// <summary>
+        /// Deletes the private and public keys of publicKey's pair.
+        /// </summary>
+        internal static void DestroyKeyPair(ISession session, RsaKeyParameters publicKey)
+        {
+            foreach (var key in FindKeys(session, CKO.CKO_PRIVATE_KEY, publicKey).Concat(FindKeys(session, CKO.CKO_PUBLIC_KEY, publicKey)))
             {
-                var attributes = session.GetAttributeValue(handle, new List<CKA> { CKA.CKA_MODULUS, CKA.CKA_PUBLIC_EXPONENT });
-                if (new BigInteger(1, attributes[0].GetValueAsByteArray()).Equals(publicKey.Modulus)
-                    && new BigInteger(1, attributes[1].GetValueAsByteArray()).Equals(publicKey.Exponent))
-                {
-                    found.Add(handle);
-                }
+                session.DestroyObject(key);
             }
-            return found;
         }
 
         /// <summary>

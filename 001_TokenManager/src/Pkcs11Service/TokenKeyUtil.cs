@@ -138,11 +138,7 @@ namespace TokenManager.Pkcs11Service
                 {
                     foreach (var request in _pendingRequests(session))
                     {
-                        RsaKeyParameters publicKey = _requestKey(request.Item2);
-                        foreach (var key in Pkcs11Util.FindKeys(session, CKO.CKO_PRIVATE_KEY, publicKey).Concat(Pkcs11Util.FindKeys(session, CKO.CKO_PUBLIC_KEY, publicKey)))
-                        {
-                            session.DestroyObject(key);
-                        }
+                        Pkcs11Util.DestroyKeyPair(session, _requestKey(request.Item2));
                         session.DestroyObject(request.Item1);
                     }
                     session.Logout();
