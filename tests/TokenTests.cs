@@ -71,6 +71,21 @@ namespace Tests
         }
 
         [Fact]
+        public void PinIsStillCheckedWhileAUserSessionIsLeftOpen()
+        {
+            var connector = TokenConnector.GetInstance();
+            using (connector.OpenUserSession(StandIns.UserPin))
+            {
+                Assert.Equal(-2, Pkcs11Util.CheckUserPin("00000000"));
+            }
+            using (connector.OpenUserSession(StandIns.UserPin))
+            using (connector.OpenUserSession(StandIns.UserPin))
+            {
+                Assert.Equal(0, Pkcs11Util.CheckUserPin(StandIns.UserPin));
+            }
+        }
+
+        [Fact]
         public void SoPinResetsTheUserPinToTheDefault()
         {
             Assert.Equal(0, Pkcs11Util.ResetUserPin(StandIns.UserPin, "22222222"));

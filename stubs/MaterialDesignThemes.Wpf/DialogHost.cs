@@ -77,17 +77,17 @@ namespace MaterialDesignThemes.Wpf
         }
 
         /// <summary>
-        /// Shows content in the loaded host with that identifier (any host without one); where
-        /// several fit, the one in the active window. Throws when none fits or it is already open.
+        /// Shows content in the loaded host with that identifier (any host without one). Throws
+        /// when none or more than one fits, or it is already open.
         /// </summary>
         public static Task<object> Show(object content, object identifier)
         {
             var hosts = _loadedHosts.Where(h => identifier == null || Equals(h.Identifier, identifier)).ToList();
-            DialogHost host = hosts.FirstOrDefault(h => Window.GetWindow(h)?.IsActive == true) ?? hosts.FirstOrDefault();
-            if (host == null)
+            if (hosts.Count != 1)
             {
-                throw new InvalidOperationException("No loaded DialogHost has the identifier " + identifier);
+                throw new InvalidOperationException(hosts.Count + " loaded DialogHosts have the identifier " + identifier);
             }
+            DialogHost host = hosts[0];
             if (host.IsOpen)
             {
                 throw new InvalidOperationException("The DialogHost is already open.");

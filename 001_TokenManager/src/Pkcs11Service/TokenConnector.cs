@@ -134,14 +134,23 @@ namespace TokenManager.Pkcs11Service
         }
 
         /// <summary>
-        /// A read-write session logged in as the user; the caller disposes it.
+        /// A read-write session logged in as the user; the caller disposes it. When a session left
+        /// open is still logged in, the user is logged out and in again, so the PIN is still checked.
         /// </summary>
         public ISession OpenUserSession(string pin)
         {
             ISession session = _slot.OpenSession(SessionType.ReadWrite);
             try
             {
-                session.Login(CKU.CKU_USER, pin);
+                try
+                {
+                    session.Login(CKU.CKU_USER, pin);
+                }
+                catch (Pkcs11Exception e) when (e.RV == CKR.CKR_USER_ALREADY_LOGGED_IN)
+                {
+                    session.Logout();
+                    session.Login(CKU.CKU_USER, pin);
+                }
                 return session;
             }
             catch (Exception)

@@ -19,7 +19,7 @@ namespace PriroBex.Common
             menu.Items.Add("Kiểm tra cập nhật", null, (sender, e) => { _open(main); main.CheckAppUpdate(); });
             menu.Items.Add("Giới thiệu", null, (sender, e) => { _open(main); main.ShowAbout(); });
             menu.Items.Add(new ToolStripSeparator());
-            menu.Items.Add("Công cụ quản trị", null, (sender, e) => new AdminTool().Show());
+            menu.Items.Add("Công cụ quản trị", null, (sender, e) => { _open(main); new AdminTool().Show(); });
             menu.Items.Add("Trình xem HTML", null, (sender, e) => new Test.HtmlViewer().Show());
             menu.Items.Add(new ToolStripSeparator());
             menu.Items.Add("Thoát", null, (sender, e) =>

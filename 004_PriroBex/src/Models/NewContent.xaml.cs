@@ -9,8 +9,8 @@ namespace PriroBex.Models
     public partial class NewContent : UserControl
     {
         /// <summary>
-        /// The notification becomes the DataContext, and the template shows its string form inside
-        /// a hyperlink.
+        /// The notification becomes the DataContext, and the template shows its Content inside a
+        /// hyperlink.
         /// </summary>
         public NewContent(ServerNotification not)
         {
