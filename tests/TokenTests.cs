@@ -83,6 +83,16 @@ namespace Tests
             {
                 Assert.Equal(0, Pkcs11Util.CheckUserPin(StandIns.UserPin));
             }
+            using (connector.OpenUserSession(StandIns.UserPin))
+            {
+                Assert.ThrowsAny<System.Exception>(() => Pkcs11Util.UnlockPin("00000000", out _));
+            }
+            using (connector.OpenUserSession(StandIns.UserPin))
+            {
+                Pkcs11Util.UnlockPin(StandIns.SoPin, out string defaultPin);
+                Assert.Equal(0, Pkcs11Util.CheckUserPin(defaultPin));
+                Assert.Equal(0, Pkcs11Util.ResetUserPin(defaultPin, StandIns.UserPin));
+            }
         }
 
         [Fact]

@@ -83,14 +83,23 @@ namespace TokenManager.Pkcs11Service
 
         /// <summary>
         /// Logs in as SO and sets the user PIN to the DEFAULT_USER_PIN setting, handed back in
-        /// defaultPin. Throws when it can't.
+        /// defaultPin. When a session left open is still logged in as the user, the user is logged
+        /// out first, so the SO PIN is still checked. Throws when it can't.
         /// </summary>
         public static void UnlockPin(string soPin, out string defaultPin)
         {
             defaultPin = ConfigurationManager.AppSettings["DEFAULT_USER_PIN"];
             using (ISession session = TokenConnector.GetInstance().OpenSession(true))
             {
-                session.Login(CKU.CKU_SO, soPin);
+                try
+                {
+                    session.Login(CKU.CKU_SO, soPin);
+                }
+                catch (Pkcs11Exception e) when (e.RV == CKR.CKR_USER_ANOTHER_ALREADY_LOGGED_IN)
+                {
+                    session.Logout();
+                    session.Login(CKU.CKU_SO, soPin);
+                }
                 session.InitPin(defaultPin);
                 session.Logout();
             }
