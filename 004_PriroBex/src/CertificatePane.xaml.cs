@@ -578,6 +578,7 @@ namespace PriroBex
                 // Zero is the only result treated as a successful import.
                 if (_importResult != 0)
                 {
+                    TokenKeyUtil.ImportRollback(_userPin);
                     _closeDialog(_loading);
                     _showDialog(DialogType.ERROR_MESSAGE, "Lỗi cập nhật chứng thư mới", null);
                 }

@@ -210,6 +210,7 @@ namespace PriroBex
                     }
                     catch (Exception ex)
                     {
+                        _log.Error(ex);
                     }
                 }
                 else
@@ -222,7 +223,7 @@ namespace PriroBex
                         }
                         catch (Exception ex)
                         {
-
+                            _log.Error(ex);
                         }
                     }));
                 }

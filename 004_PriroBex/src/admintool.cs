@@ -54,13 +54,15 @@ namespace PriroBex
         {
             // Opens a user session with a fixed PIN rather than the PIN entered through the login
             // dialog, so this handler only works on a token whose user PIN matches that value.
-            var session = TokenConnector.GetInstance().OpenUserSession("12345678");
+            using (var session = TokenConnector.GetInstance().OpenUserSession("12345678"))
+            {
 
-            
-            // The certificate is embedded as Base64 DER; its private key must already be on the
-            // token or ImportCertificate throws.
-            byte[] cBuffer = Base64.Decode("MIIFwDCCA6igAwIBAgIQVAEBAfG9x9SMhZe2z/ZZrzANBgkqhkiG9w0BAQUFADBpMQswCQYDVQQGEwJWTjETMBEGA1UEChMKVk5QVCBHcm91cDEeMBwGA1UECxMVVk5QVC1DQSBUcnVzdCBOZXR3b3JrMSUwIwYDVQQDExxWTlBUIENlcnRpZmljYXRpb24gQXV0aG9yaXR5MB4XDTE4MDkxMDAxNTIxOVoXDTE5MTIxNjA2NTgwOFowgY0xCzAJBgNVBAYTAlZOMRIwEAYDVQQIDAlIw4AgVMSoTkgxEzARBgNVBAcMCk5naGkgWHXDom4xNTAzBgNVBAMMLEPDlE5HIFRZIEPhu5QgUEjhuqZOIEjhu5JORyBMQU0gWFXDgk4gVEjDgE5IMR4wHAYKCZImiZPyLGQBAQwOTVNUOjMwMDAzNTI5MzgwgZ8wDQYJKoZIhvcNAQEBBQADgY0AMIGJAoGBALNZzcVezxFUx+XsnVZucYA+Bnl3DwkncusE61lOX0fgMvwLzIKqjZDXVT0Ma3gi1UxbihKVNoIH7GzguJ0lSBcxCKwb7IpV4N++96YZtAva9h7yX/vNa+xDdZQXUZIFgVbejYf4O85/gk2acNgavpHVNODdVEmQIlMps5lFPHHlAgMBAAGjggHBMIIBvTBwBggrBgEFBQcBAQRkMGIwMgYIKwYBBQUHMAKGJmh0dHA6Ly9wdWIudm5wdC1jYS52bi9jZXJ0cy92bnB0Y2EuY2VyMCwGCCsGAQUFBzABhiBodHRwOi8vb2NzcC52bnB0LWNhLnZuL3Jlc3BvbmRlcjAdBgNVHQ4EFgQUbCuWkn4XqrS1Hm/reks6pGjOc/YwDAYDVR0TAQH/BAIwADAfBgNVHSMEGDAWgBQGacDV1QKKFY1Gfel84mgKVaxqrzBoBgNVHSAEYTBfMF0GDisGAQQBge0DAQEDAQEBMEswIgYIKwYBBQUHAgIwFh4UAE8ASQBEAC0AUwBUAC0AMQAuADAwJQYIKwYBBQUHAgEWGWh0dHA6Ly9wdWIudm5wdC1jYS52bi9ycGEwMQYDVR0fBCowKDAmoCSgIoYgaHR0cDovL2NybC52bnB0LWNhLnZuL3ZucHRjYS5jcmwwDgYDVR0PAQH/BAQDAgTwMCAGA1UdJQQZMBcGCisGAQQBgjcKAwwGCSqGSIb3LwEBBTAsBgNVHREEJTAjgSFob2FuZ3RodW9uZ2h1eWVuMjAwNkB5YWhvby5jb20udm4wDQYJKoZIhvcNAQEFBQADggIBABkZ6oH/XEGHiHjSrCGT5ao40s6tskL6jfpR/4sPrFKCFnnHMcUl97X0Pakz3aWNsdw/vqwz5zfqxNJ1dpRcZYx2iwBxknLllByJM86YUGYgAlYwqe5489+R0YdfYpquIzbaK57plbzXblXcBKbslrn+Y2hXfE4NeEW74FivIrG3puN/o3aJkZJl5r1NZybQLrDMJDSCFUtOizVQaPe1+9vfGUiqk/P/C7CRnu7IGUOwnKE0cSN6+uQxl30d1ALb5q6x7rlsGONBoz0wI7qQ0FfxIK03w9P/tUJWacR7G3snqkYW0Q6hZVkpbOxnm5CufsQrbvINcecWh78zVkkWoHxMuMz2gBFaKNhq43JpxkWPh6BraVVbrZ9sHTO6rHehcyQnd+5SlXKdzNlwGhL+1ZLscuB3QRKjtC/BayQw+7llrh9tc9ME5xuS5uxI/qTQU/6Guz+/B2V0nydo5z1/basqYxciNkqvQWuoYsTawTVUh6ye7o5hvTfT89dgHne8ziAd0StwQkYmCFyyzTpmBy5r5PoeBPFwiuv8KQRVuY8IiW1bjiZLYhXaVrcDnIofcJ3NyQJosyyVezmtIls1xo0z+bfRFSRGOqmBlCzsH8N1Hg2Rq/5eLz02Od0EpVScrdmK35N6XbVm044ehufDq0g1wzmUW/ehNV220TF5kAgw");
-            ImportCertificate(session, cBuffer);
+                
+                // The certificate is embedded as Base64 DER; its private key must already be on the
+                // token or ImportCertificate throws.
+                byte[] cBuffer = Base64.Decode("MIIFwDCCA6igAwIBAgIQVAEBAfG9x9SMhZe2z/ZZrzANBgkqhkiG9w0BAQUFADBpMQswCQYDVQQGEwJWTjETMBEGA1UEChMKVk5QVCBHcm91cDEeMBwGA1UECxMVVk5QVC1DQSBUcnVzdCBOZXR3b3JrMSUwIwYDVQQDExxWTlBUIENlcnRpZmljYXRpb24gQXV0aG9yaXR5MB4XDTE4MDkxMDAxNTIxOVoXDTE5MTIxNjA2NTgwOFowgY0xCzAJBgNVBAYTAlZOMRIwEAYDVQQIDAlIw4AgVMSoTkgxEzARBgNVBAcMCk5naGkgWHXDom4xNTAzBgNVBAMMLEPDlE5HIFRZIEPhu5QgUEjhuqZOIEjhu5JORyBMQU0gWFXDgk4gVEjDgE5IMR4wHAYKCZImiZPyLGQBAQwOTVNUOjMwMDAzNTI5MzgwgZ8wDQYJKoZIhvcNAQEBBQADgY0AMIGJAoGBALNZzcVezxFUx+XsnVZucYA+Bnl3DwkncusE61lOX0fgMvwLzIKqjZDXVT0Ma3gi1UxbihKVNoIH7GzguJ0lSBcxCKwb7IpV4N++96YZtAva9h7yX/vNa+xDdZQXUZIFgVbejYf4O85/gk2acNgavpHVNODdVEmQIlMps5lFPHHlAgMBAAGjggHBMIIBvTBwBggrBgEFBQcBAQRkMGIwMgYIKwYBBQUHMAKGJmh0dHA6Ly9wdWIudm5wdC1jYS52bi9jZXJ0cy92bnB0Y2EuY2VyMCwGCCsGAQUFBzABhiBodHRwOi8vb2NzcC52bnB0LWNhLnZuL3Jlc3BvbmRlcjAdBgNVHQ4EFgQUbCuWkn4XqrS1Hm/reks6pGjOc/YwDAYDVR0TAQH/BAIwADAfBgNVHSMEGDAWgBQGacDV1QKKFY1Gfel84mgKVaxqrzBoBgNVHSAEYTBfMF0GDisGAQQBge0DAQEDAQEBMEswIgYIKwYBBQUHAgIwFh4UAE8ASQBEAC0AUwBUAC0AMQAuADAwJQYIKwYBBQUHAgEWGWh0dHA6Ly9wdWIudm5wdC1jYS52bi9ycGEwMQYDVR0fBCowKDAmoCSgIoYgaHR0cDovL2NybC52bnB0LWNhLnZuL3ZucHRjYS5jcmwwDgYDVR0PAQH/BAQDAgTwMCAGA1UdJQQZMBcGCisGAQQBgjcKAwwGCSqGSIb3LwEBBTAsBgNVHREEJTAjgSFob2FuZ3RodW9uZ2h1eWVuMjAwNkB5YWhvby5jb20udm4wDQYJKoZIhvcNAQEFBQADggIBABkZ6oH/XEGHiHjSrCGT5ao40s6tskL6jfpR/4sPrFKCFnnHMcUl97X0Pakz3aWNsdw/vqwz5zfqxNJ1dpRcZYx2iwBxknLllByJM86YUGYgAlYwqe5489+R0YdfYpquIzbaK57plbzXblXcBKbslrn+Y2hXfE4NeEW74FivIrG3puN/o3aJkZJl5r1NZybQLrDMJDSCFUtOizVQaPe1+9vfGUiqk/P/C7CRnu7IGUOwnKE0cSN6+uQxl30d1ALb5q6x7rlsGONBoz0wI7qQ0FfxIK03w9P/tUJWacR7G3snqkYW0Q6hZVkpbOxnm5CufsQrbvINcecWh78zVkkWoHxMuMz2gBFaKNhq43JpxkWPh6BraVVbrZ9sHTO6rHehcyQnd+5SlXKdzNlwGhL+1ZLscuB3QRKjtC/BayQw+7llrh9tc9ME5xuS5uxI/qTQU/6Guz+/B2V0nydo5z1/basqYxciNkqvQWuoYsTawTVUh6ye7o5hvTfT89dgHne8ziAd0StwQkYmCFyyzTpmBy5r5PoeBPFwiuv8KQRVuY8IiW1bjiZLYhXaVrcDnIofcJ3NyQJosyyVezmtIls1xo0z+bfRFSRGOqmBlCzsH8N1Hg2Rq/5eLz02Od0EpVScrdmK35N6XbVm044ehufDq0g1wzmUW/ehNV220TF5kAgw");
+                ImportCertificate(session, cBuffer);
+            }
         }
 
         /// <summary>
@@ -226,12 +228,13 @@ namespace PriroBex
             this._userPin = (string)param;
             if (Dispatcher.CheckAccess())
             {
-                // A loading dialog is shown on this path only, and it is never closed in this
-                // method.
-                this._loading = new LoadingDialog("Importing pkcs#12 file...");
+                // A loading dialog is shown on this path only, and it is closed once the buttons
+                // are enabled.
+                this._loading = new LoadingDialog("Logging in...");
                 DialogHost.Show(this._loading, "RootDialog");
                 ImportP12Btn.IsEnabled = true;
                 LoadObject.IsEnabled = true;
+                DialogHost.CloseDialogCommand.Execute(null, this._loading);
             }
             else
             {
@@ -276,11 +279,23 @@ namespace PriroBex
 
         /// <summary>
         /// Runs on a worker thread; zero from ImportP12Data means success, and any other code is
-        /// shown through GetErrorMessage as an error.
+        /// shown through GetErrorMessage as an error. A session that can't be opened gives 5.
         /// </summary>
         private void _importP12Handle()
         {
-            int res = Test.P11Util.ImportP12Data(_connector.OpenUserSession(_userPin), _p12Data.DataBase64, _p12Data.Password);
+            int res;
+            try
+            {
+                using (ISession session = _connector.OpenUserSession(_userPin))
+                {
+                    res = Test.P11Util.ImportP12Data(session, _p12Data.DataBase64, _p12Data.Password);
+                }
+            }
+            catch (Exception ex)
+            {
+                _log.Error(ex);
+                res = 5;
+            }
             string type = MessageDialog.ERROR_MESSAGE;
             if (res == 0)
             {
@@ -320,6 +335,7 @@ namespace PriroBex
             // Search Objects
             session.FindObjectsInit(searchTemplate);
             List<IObjectHandle> foundObjects = session.FindObjects(1000);
+            session.FindObjectsFinal();
             foreach (var objectHandle in foundObjects)
             {
                 var attributesToReturn = new List<CKA>();
@@ -335,6 +351,7 @@ namespace PriroBex
                     Label = attributes[1].GetValueAsString()
                 });
             }
+            session.Dispose();
 
             Test.ObjectManagement objectManagement = new Test.ObjectManagement(p11Objects);
             objectManagement.Show();

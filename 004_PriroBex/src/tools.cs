@@ -151,7 +151,7 @@ namespace PriroBex
                 this.Dispatcher.BeginInvoke(new Action(() =>
                 {
                     // Hide dialog
-                    DialogHost.CloseDialogCommand.Execute(null, null);
+                    DialogHost.CloseDialogCommand.Execute(null, _loading);
 
                     DialogHost.Show(new MessageDialog(MessageDialog.ERROR_MESSAGE, LanguageUtil.GetInstance().GetValue(LanguageKey.FAIL_LOAD_DATA)), "RootDialog");
                 }));

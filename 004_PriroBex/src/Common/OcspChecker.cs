@@ -12,22 +12,22 @@ using TokenManager.Util;
 namespace PriroBex.Common
 {
     /// <summary>
-    /// The certificate and the pane live in static fields that every worker thread shares; each
-    /// Check call overwrites them.
+    /// The certificate and the pane live in thread-static fields, set by each worker thread for
+    /// itself, so a second Check call leaves an earlier check's certificate and pane alone.
     /// </summary>
     public class OcspChecker
     {
         private static readonly ILog _log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        [ThreadStatic]
         private static X509Certificate2 _cert = null;
+        [ThreadStatic]
         private static CertificatePane _container = null;
 
         public static void Check(X509Certificate2 cert, CertificatePane con)
         {
-            _container = con;
-            _cert = cert;
             // Runs off the calling thread because the OCSP request goes over the network. The new
             // thread is a foreground thread, so a pending check keeps the process alive.
-            Thread thread = new Thread(new ThreadStart(HandleCheckOcsp));
+            Thread thread = new Thread(() => { _container = con; _cert = cert; HandleCheckOcsp(); });
             thread.Start();
         }
         private static void HandleCheckOcsp()

@@ -19,7 +19,7 @@ namespace PriroBex.Models
                 return new ValidationResult(false, languageUtil.GetValue(LanguageKey.FIELD_IS_REQUIRED));
             }
 
-            Regex regex = new Regex(@"^[a-zA-Z][\w\.-]*[a-zA-Z0-9]@[a-zA-Z0-9][\w\.-]*[a-zA-Z0-9]\.[a-zA-Z][a-zA-Z\.]*[a-zA-Z]$");
+            Regex regex = new Regex(@"^[a-zA-Z0-9]([\w\.-]*[a-zA-Z0-9])?@[a-zA-Z0-9][\w\.-]*[a-zA-Z0-9]\.[a-zA-Z][a-zA-Z\.]*[a-zA-Z]$");
             if (!regex.IsMatch(value as string))
             {
                 return new ValidationResult(false, languageUtil.GetValue(LanguageKey.INVALID_EMAIL_FORMAT));

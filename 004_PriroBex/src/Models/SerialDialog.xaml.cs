@@ -31,16 +31,18 @@ namespace PriroBex.Models
         }
 
         /// <summary>
-        /// Copies whatever text the Serial block holds; clipboard errors are logged and the dialog
-        /// stays open.
+        /// Copies whatever text the Serial block holds, then closes and says so; clipboard errors
+        /// are logged and the dialog stays open.
         /// </summary>
         private void Copy_Click(Object sender, RoutedEventArgs e)
         {
             try
             {
-                // SetDataObject without the copy flag can leave the data tied to this process.
-                Clipboard.SetDataObject(Serial.Text);
-                LanguageUtil.GetInstance().GetValue(LanguageKey.SERIAL_COPY_SUCCESS);
+                // The copy flag keeps the serial on the clipboard after this process exits.
+                Clipboard.SetDataObject(Serial.Text, true);
+                string copied = LanguageUtil.GetInstance().GetValue(LanguageKey.SERIAL_COPY_SUCCESS);
+                MaterialDesignThemes.Wpf.DialogHost.CloseDialogCommand.Execute(null, this);
+                MaterialDesignThemes.Wpf.DialogHost.Show(new MessageDialog(MessageDialog.INFO_MESSAGE, copied), "RootDialog");
             }
             catch (Exception ex)
             {

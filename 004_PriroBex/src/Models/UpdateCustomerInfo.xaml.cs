@@ -51,22 +51,21 @@ namespace PriroBex.Models
             {
                 return;
             }
-            // The e-mail must start with a letter, have at least two characters before "@", and
+            // The part before "@" must start and end with a letter or digit, and the e-mail must
             // end in a dot then a top-level part of two or more letters.
-            Regex emailRegex = new Regex(@"^[a-zA-Z][\w\.-]*[a-zA-Z0-9]@[a-zA-Z0-9][\w\.-]*[a-zA-Z0-9]\.[a-zA-Z][a-zA-Z\.]*[a-zA-Z]$");
+            Regex emailRegex = new Regex(@"^[a-zA-Z0-9]([\w\.-]*[a-zA-Z0-9])?@[a-zA-Z0-9][\w\.-]*[a-zA-Z0-9]\.[a-zA-Z][a-zA-Z\.]*[a-zA-Z]$");
             if (emailRegex.IsMatch(this.Email.Text) == false)
             {
                 return;
             }
             this._email = this.Email.Text;
+            // The loading dialog is made before the worker starts, so the worker always finds it.
+            _loading = new LoadingDialog(LanguageUtil.GetInstance().GetValue(LanguageKey.VERIFYING));
             this.Dispatcher.BeginInvoke(
             new Action(() => {
                 DialogHost.CloseDialogCommand.Execute(null, null);
-                _loading = new LoadingDialog(LanguageUtil.GetInstance().GetValue(LanguageKey.VERIFYING));
                 DialogHost.Show(_loading, "RootDialog");
             }), null);
-            // The worker may start before the queued dialog code runs, so _loading can still be
-            // null when the worker uses it.
             new Thread(_updateInfoHandle).Start();
         }
         /// <summary>

@@ -56,14 +56,15 @@ namespace PriroBex.Models
 
             //Validate PIN:
             string newPin = NewPin.Password ?? "";
-            if (newPin.Length < TokenConnector.GetMinUserPINLength(false))
+            int minLength = TokenConnector.GetMinUserPINLength(false);
+            if (newPin.Length < minLength)
             {
                 Dispatcher.BeginInvoke(
                         new Action(() =>
                         {
                             DialogHost.CloseDialogCommand.Execute(null, null);
                             DialogHost.Show(
-                                new MessageDialog(MessageDialog.ERROR_MESSAGE, LanguageUtil.GetInstance().GetValue(LanguageKey.WRONG_PIN_MESSAGE)),
+                                new MessageDialog(MessageDialog.ERROR_MESSAGE, LanguageUtil.GetInstance().GetValue(LanguageKey.INPUT_USER_PIN_ERROR).Replace("NUMBER", "" + minLength)),
                                 "RootDialog"
                             );
                         })

@@ -35,6 +35,7 @@ namespace PriroBex.Models
             }
             catch (Exception)
             {
+                this.percentageTxt.Text = LanguageUtil.GetInstance().GetValue(LanguageKey.FAIL_LOAD_DATA);
                 return;
             }
 
@@ -101,6 +102,16 @@ namespace PriroBex.Models
             {
                 return;
             }
+            // A failed download leaves nothing to install: the error is shown and the button still
+            // cancels.
+            if (e.Error != null)
+            {
+                Dispatcher.BeginInvoke(new Action(() =>
+                {
+                    this.percentageTxt.Text = LanguageUtil.GetInstance().GetValue(LanguageKey.FAIL_LOAD_DATA);
+                }));
+                return;
+            }
 
             if (Dispatcher.CheckAccess())
             {
@@ -142,9 +153,9 @@ namespace PriroBex.Models
 
                 TokenConnector.DisconnectToken();
                 Environment.Exit(0);
-            }catch(Exception)
+            }catch(Exception ex)
             {
-                
+                this.percentageTxt.Text = ex.Message;
             }
         }
 

@@ -112,6 +112,8 @@ namespace PriroBex.Test
                     return "Currently only RSA keys are supported.";
                 case 4:
                     return "The token refused the key or the certificate.";
+                case 5:
+                    return "Cannot log in to the token.";
                 default:
                     return "Unknown error.";
             }

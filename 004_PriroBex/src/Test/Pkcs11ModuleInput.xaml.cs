@@ -38,9 +38,9 @@ namespace PriroBex.Test
                     DialogHost.CloseDialogCommand.Execute(null, this);
                     DialogHost.Show(loading);
                     _provider = Pkcs11Module.Text;
-                    // Slot must hold a whole number. int.Parse throws on anything else, before any
-                    // worker thread starts.
-                    _slotIndex = int.Parse(Slot.Text);
+                    // Slot must hold a whole number. Anything else becomes -1, a slot no module has,
+                    // so the connect fails and the command receives no connector.
+                    _slotIndex = int.TryParse(Slot.Text, out int slot) ? slot : -1;
                     new Thread(new ThreadStart(_connect)).Start();
                 });
             }
@@ -52,7 +52,7 @@ namespace PriroBex.Test
                     DialogHost.CloseDialogCommand.Execute(null, this);
                     DialogHost.Show(loading);
                     _provider = Pkcs11Module.Text;
-                    _slotIndex = int.Parse(Slot.Text);
+                    _slotIndex = int.TryParse(Slot.Text, out int slot) ? slot : -1;
                     new Thread(new ThreadStart(_connect)).Start();
                 });
             }
