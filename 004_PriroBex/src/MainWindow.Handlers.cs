@@ -308,7 +308,7 @@ namespace PriroBex
 
             switch (updateResp.code)
             {
-                case 200:
+                case ProductUpdater.Code.SUCCESSFULL:
                     // Display new version notification
                     if (Dispatcher.CheckAccess())
                     {
@@ -334,7 +334,7 @@ namespace PriroBex
                         }));
                     }
                     break;
-                case 201:
+                case ProductUpdater.Code.SUCCESSFULL_BUT_NOT_GOOD:
                     _showDialog(DialogType.INFO_MESSAGE,
                         "Qúy khách đang sử dụng phiên bản mới nhất!");
                     break;

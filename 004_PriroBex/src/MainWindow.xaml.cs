@@ -198,7 +198,7 @@ namespace PriroBex
             _closeDialog(_dialog);
             // Only an HTTP-style 200 code shows the new-version dialog; a null response or any
             // other code is ignored silently.
-            if (updateResp != null && 200 == updateResp.code)
+            if (updateResp != null && ProductUpdater.Code.SUCCESSFULL == updateResp.code)
             {
                 // DialogHost.Show must run on the UI thread, so the call is marshalled through the
                 // Dispatcher when this method runs on a worker thread.

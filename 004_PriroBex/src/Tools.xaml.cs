@@ -52,23 +52,23 @@ namespace PriroBex
 
             switch (cmdId)
             {
-                case "SEND_REQUEST_UNLOCK_PIN":
+                case ToolsViewModel.COMMAND_SEND_REQUEST_UNLOCK_PIN:
                     _sendUnlockPinRequest();
                     break;
-                case "UNLOCK_PIN":
+                case ToolsViewModel.COMMAND_UNLOCK_PIN:
                     _unlockPIN();
                     break;
-                case "CHANGE_PIN":
+                case ToolsViewModel.COMMAND_CHANGE_PIN:
                     DialogHost.Show(new ChangeUserPIN(), "RootDialog");
                     break;
-                case "REQUEST_EXTENDS_CERT":
+                case ToolsViewModel.COMMAND_REQUEST_EXTENDS_CERT:
                     break;
-                case "EXTENDS_CERT":
+                case ToolsViewModel.COMMAND_EXTENDS_CERT:
                     break;
-                case "UPDATE_INFO":
+                case ToolsViewModel.COMMAND_UPDATE_INFO:
                     _updateCustomerInfo();
                     break;
-                case "UNLOCK_PIN_SOPIN":
+                case ToolsViewModel.COMMAND_UNLOCK_PIN_SOPIN:
                     _unlockPINWithSO();
                     break;
             }
