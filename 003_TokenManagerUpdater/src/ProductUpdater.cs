@@ -76,11 +76,6 @@ namespace TokenManager.Updater
 
         public static UpdateResponse CheckForNewVersion(string uri, string version)
         {
-            var jsonInput = JsonConvert.SerializeObject(new CheckUpdateParameter
-            {
-                currentVersion = version
-            });
-
             var httpWebRequest = (HttpWebRequest)WebRequest.Create($"{uri}?currentVersion={version}");
             httpWebRequest.Method = "GET";
             httpWebRequest.ContentType = "application/json";
@@ -99,8 +94,7 @@ namespace TokenManager.Updater
                             {
                                 // Fields missing from the JSON keep their defaults (code 0, null
                                 // strings), and an empty body deserializes to null.
-                                var jaja = JsonConvert.DeserializeObject<UpdateResponse>(jsonOutput);
-                                return jaja;
+                                return JsonConvert.DeserializeObject<UpdateResponse>(jsonOutput);
                             }
                             catch (Exception ex)
                             {
