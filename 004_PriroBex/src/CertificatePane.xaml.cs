@@ -41,7 +41,6 @@ namespace PriroBex
         private void Button_Click(object sender, RoutedEventArgs e)
         {
             CertificateUtil.ViewCert((X509Certificate2)((Button)sender).Tag);
-            StackPanel stackPanel = ((Button)sender).Parent as StackPanel;
         }
 
         private async void Button_Click_1Async(object sender, RoutedEventArgs e)
@@ -53,7 +52,7 @@ namespace PriroBex
             }
             try
             {
-                var result = await DialogHost.Show(new SerialDialog { Serial = { Text = cert.SerialNumber } }, "RootDialog");
+                await DialogHost.Show(new SerialDialog { Serial = { Text = cert.SerialNumber } }, "RootDialog");
             }
             catch (Exception ex)
             {
@@ -78,7 +77,7 @@ namespace PriroBex
                 {
                     // The empty catch swallows exceptions from showing the dialog, for example
                     // when the host already has a dialog open.
-                    var result = await DialogHost.Show(_load, "RootDialog");
+                    await DialogHost.Show(_load, "RootDialog");
                 }
                 catch (Exception)
                 {
@@ -105,7 +104,7 @@ namespace PriroBex
                     MessageDialog _load = new MessageDialog(type, message, code);
                     try
                     {
-                        var result = await DialogHost.Show(_load, "RootDialog");
+                        await DialogHost.Show(_load, "RootDialog");
                     }
                     catch (Exception)
                     {
@@ -119,13 +118,13 @@ namespace PriroBex
                         MessageDialog _load = new MessageDialog(type, message, code);
                         try
                         {
-                            var result = DialogHost.Show(_load, "RootDialog");
+                            DialogHost.Show(_load, "RootDialog");
                         }
                         catch (Exception)
                         {
                             
                         }
-                    }), new object[0]);
+                    }));
                 }
             }
             catch (Exception e)
@@ -198,7 +197,7 @@ namespace PriroBex
                     {
 
                     }
-                }), new object[0]);
+                }));
             }
 
             // The PIN is stored only after the loading dialog has been queued. The worker thread
@@ -239,7 +238,7 @@ namespace PriroBex
                 }
                 if (_resStr.ToUpper().StartsWith("ERR"))
                 {
-                    string message = String.Format("{0}", NorvovanCAClientWSUtil.GetServiceErrorMessage(_resStr));
+                    string message = NorvovanCAClientWSUtil.GetServiceErrorMessage(_resStr);
                     _log.Error("Error load service packs: " + _resStr);
                     _closeDialog(_loading);
                     _showDialog(DialogType.ERROR_MESSAGE, message, _resStr ?? "");
@@ -289,7 +288,7 @@ namespace PriroBex
                         {
 
                         }
-                    }), new object[0]);
+                    }));
                 }
             }
             catch (Exception e)
@@ -327,7 +326,7 @@ namespace PriroBex
                         {
                             
                         }
-                    }), new object[0]);
+                    }));
                 }
             }
             catch (Exception e)
@@ -339,15 +338,15 @@ namespace PriroBex
 
         private UserControl _createDialog(DialogType type, string message, string code)
         {
-            UserControl _dilog = null;
+            UserControl dialog = null;
             switch (type)
             {
                 case DialogType.INFO_MESSAGE:
-                    _dilog = new MessageDialog(MessageDialog.INFO_MESSAGE, message, code);
+                    dialog = new MessageDialog(MessageDialog.INFO_MESSAGE, message, code);
                     break;
                 case DialogType.WARNING_MESSAGE:
                 case DialogType.ERROR_MESSAGE:
-                    _dilog = new MessageDialog(MessageDialog.ERROR_MESSAGE, message, code);
+                    dialog = new MessageDialog(MessageDialog.ERROR_MESSAGE, message, code);
                     break;
                 case DialogType.LOADING:
                 case DialogType.CONFIRM_MESSAGE:
@@ -357,7 +356,7 @@ namespace PriroBex
                     _loading = new LoadingDialog(message);
                     return _loading;
             }
-            return _dilog;
+            return dialog;
         }
 
         /// <summary>
@@ -380,7 +379,7 @@ namespace PriroBex
                     this.Dispatcher.BeginInvoke(new Action(() => {
                         DialogHost.CloseDialogCommand.Execute(null, dialog);
                         dialog = null;
-                    }), new object[0]);
+                    }));
                 }
             }
             catch (Exception e)
@@ -419,7 +418,7 @@ namespace PriroBex
                     this.Dispatcher.BeginInvoke(new Action(() => {
                         DialogHost.CloseDialogCommand.Execute(null, this._loading);
                             DialogHost.Show(new MessageDialog(MessageDialog.ERROR_MESSAGE, "Không kiểm tra được chứng thư mới", response ?? ""), "RootDialog");
-                        }), new object[0]);
+                        }));
                     return;
                 }
                 // Only the exact, case-sensitive status "APPROVED" continues to the renewal option
@@ -439,7 +438,7 @@ namespace PriroBex
                         this.Dispatcher.BeginInvoke(new Action(() => {
                             DialogHost.CloseDialogCommand.Execute(null, this._loading);
                             DialogHost.Show(new RenewCertOption(new DelegateCommand(_renewCertWithOption)), "RootDialog");
-                        }), new object[0]);
+                        }));
                     }
                 }
                 else
@@ -455,7 +454,7 @@ namespace PriroBex
                         }
                         DialogHost.CloseDialogCommand.Execute(null, this._loading);
                         DialogHost.Show(new MessageDialog(MessageDialog.ERROR_MESSAGE, error, response ?? ""), "RootDialog");
-                    }), new object[0]);
+                    }));
                 }
             }
             catch (Exception e)
@@ -464,7 +463,7 @@ namespace PriroBex
                 this.Dispatcher.BeginInvoke(new Action(() => {
                     DialogHost.CloseDialogCommand.Execute(null, this._loading);
                     DialogHost.Show(new MessageDialog(MessageDialog.ERROR_MESSAGE, e.Message), "RootDialog");
-                }), new object[0]);
+                }));
             }
         }
 
@@ -526,7 +525,7 @@ namespace PriroBex
                     this.Dispatcher.BeginInvoke(new Action(() => {
                         DialogHost.CloseDialogCommand.Execute(null, this._loading);
                         DialogHost.Show(new MessageDialog(MessageDialog.ERROR_MESSAGE, "Sinh khóa không thành công", ex.Message ?? ""), "RootDialog");
-                    }), new object[0]);
+                    }));
                     return;
                 }
                 
@@ -539,7 +538,7 @@ namespace PriroBex
                     this.Dispatcher.BeginInvoke(new Action(() => {
                         DialogHost.CloseDialogCommand.Execute(null, this._loading);
                         DialogHost.Show(new MessageDialog(MessageDialog.ERROR_MESSAGE, "Không kiểm tra được chứng thư mới", response ?? ""), "RootDialog");
-                    }), new object[0]);
+                    }));
                     return;
                 }
                 // A reply that starts with "ERR" in any letter case is a service error code. It is
@@ -548,11 +547,11 @@ namespace PriroBex
                 {
                     TokenKeyUtil.ImportRollback(_userPin);
                     _log.Error("Error load service packs: " + response);
-                    string message = String.Format("{0}", NorvovanCAClientWSUtil.GetServiceErrorMessage(response));
+                    string message = NorvovanCAClientWSUtil.GetServiceErrorMessage(response);
                     this.Dispatcher.BeginInvoke(new Action(() => {
                         DialogHost.CloseDialogCommand.Execute(null, this._loading);
                         DialogHost.Show(new MessageDialog(MessageDialog.ERROR_MESSAGE, message, response ?? ""), "RootDialog");
-                    }), new object[0]);
+                    }));
                     return;
                 }
                 X509Certificate2 certificate = null;
@@ -570,11 +569,11 @@ namespace PriroBex
                     this.Dispatcher.BeginInvoke(new Action(() => {
                         DialogHost.CloseDialogCommand.Execute(null, this._loading);
                         DialogHost.Show(new MessageDialog(MessageDialog.ERROR_MESSAGE, LanguageUtil.GetInstance().GetValue(LanguageKey.RENEW_CERT_IMPORT_ERROR), "RENEW_CERT_ERROR_IMPORT_ERROR"), "RootDialog");
-                    }), new object[0]);
+                    }));
                     return;
                 }
 
-                int _importResult = TokenKeyUtil.ImportCertificate(_userPin, (X509Certificate2)certificate, dnsName);
+                int _importResult = TokenKeyUtil.ImportCertificate(_userPin, certificate, dnsName);
                 // Zero is the only result treated as a successful import.
                 if (_importResult != 0)
                 {
@@ -616,7 +615,7 @@ namespace PriroBex
                 this.Dispatcher.BeginInvoke(new Action(() => {
                     DialogHost.CloseDialogCommand.Execute(null, this._loading);
                     DialogHost.Show(new MessageDialog(MessageDialog.ERROR_MESSAGE, ex.Message), "RootDialog");
-                }), new object[0]);
+                }));
             }
 
         }
@@ -659,7 +658,7 @@ namespace PriroBex
 
                         DialogHost.CloseDialogCommand.Execute(null, _loading);
                         DialogHost.Show(new MessageDialog(MessageDialog.ERROR_MESSAGE, mesg), "RootDialog");
-                    }), new object[0]);
+                    }));
                 }
                 return;
             }
@@ -686,7 +685,7 @@ namespace PriroBex
 
                         DialogHost.CloseDialogCommand.Execute(null, _loading);
                         DialogHost.Show(new MessageDialog(MessageDialog.ERROR_MESSAGE, mesg), "RootDialog");
-                    }), new object[0]);
+                    }));
                 }
                 return;
             }
@@ -710,7 +709,7 @@ namespace PriroBex
 
                     DialogHost.CloseDialogCommand.Execute(null, _loading);
                     DialogHost.Show(new CertificateInfo(overTime, _selectedCert.ValidTo), "RootDialog"); ;
-                }), new object[0]);
+                }));
             }    
         }
     }

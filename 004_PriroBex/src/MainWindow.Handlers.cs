@@ -617,7 +617,7 @@ namespace PriroBex
             JumpList.SetJumpList(Application.Current, jl);
 
             // Create a task.
-            JumpTask jumpTask2 = new JumpTask
+            JumpTask jumpTask = new JumpTask
             {
                 Title = "Reload Token",
                 Description = "Reconnect your USB Token.",
@@ -625,7 +625,7 @@ namespace PriroBex
                 Arguments = "/reload"
             };
 
-            jl.JumpItems.Add(jumpTask2);
+            jl.JumpItems.Add(jumpTask);
 
             jl.ShowFrequentCategory = true;
 

@@ -135,7 +135,7 @@ namespace PriroBex
             {
                 Thread.Sleep(3000);
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
             TokenConnector tokenConnector = TokenConnector.GetInstance();
@@ -206,7 +206,7 @@ namespace PriroBex
                 {
                     try
                     {
-                        var result = DialogHost.Show(new NewVersionAvailable(updateResp), "RootDialog");
+                        DialogHost.Show(new NewVersionAvailable(updateResp), "RootDialog");
                     }
                     catch (Exception ex)
                     {
@@ -219,7 +219,7 @@ namespace PriroBex
                     {
                         try
                         {
-                            var result = DialogHost.Show(new NewVersionAvailable(updateResp), "RootDialog");
+                            DialogHost.Show(new NewVersionAvailable(updateResp), "RootDialog");
                         }
                         catch (Exception ex)
                         {

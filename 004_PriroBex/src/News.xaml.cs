@@ -44,7 +44,7 @@ namespace PriroBex
             // Only the first item with a matching id is opened.
             foreach (ServerNotification p in dbc.Items)
             {
-                if (p.id.Equals(btnTag ?? ""))
+                if (p.id.Equals(btnTag))
                 {
                     _viewNotify(p);
                     return;

@@ -89,8 +89,7 @@ namespace PriroBex.Common
             } else
             {
                 title = LanguageUtil.GetInstance().GetValue(LanguageKey.ERROR_ON_CHECKOCSP);
-                var exceptionMsg = OcspValidator.GetMessage(status);
-                message = exceptionMsg;
+                message = OcspValidator.GetMessage(status);
                 dialogType = MessageDialog.ERROR_MESSAGE;
             }
 

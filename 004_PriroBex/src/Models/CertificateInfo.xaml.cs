@@ -51,7 +51,7 @@ namespace PriroBex.Models
                 }
                 else
                 {
-                    Serial.Text = String.Format(time + "\n(Đã hết hạn)");
+                    Serial.Text = time + "\n(Đã hết hạn)";
                     Title.Foreground = (Brush)new BrushConverter().ConvertFromString("#ff4c52");
                 }
             }

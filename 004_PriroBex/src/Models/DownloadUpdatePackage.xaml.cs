@@ -68,8 +68,8 @@ namespace PriroBex.Models
         {
             if (Dispatcher.CheckAccess())
             {
-                double bytesIn = double.Parse(e.BytesReceived.ToString());
-                double totalBytes = double.Parse(e.TotalBytesToReceive.ToString());
+                double bytesIn = e.BytesReceived;
+                double totalBytes = e.TotalBytesToReceive;
 
                 double percentage = bytesIn / totalBytes * 100;
 
@@ -81,8 +81,8 @@ namespace PriroBex.Models
                 Dispatcher.BeginInvoke(
                     new Action(() =>
                     {
-                        double bytesIn = double.Parse(e.BytesReceived.ToString());
-                        double totalBytes = double.Parse(e.TotalBytesToReceive.ToString());
+                        double bytesIn = e.BytesReceived;
+                        double totalBytes = e.TotalBytesToReceive;
 
                         double percentage = bytesIn / totalBytes * 100;
 

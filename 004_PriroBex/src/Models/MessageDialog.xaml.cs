@@ -32,12 +32,9 @@ namespace PriroBex.Models
             this._init(type, message);
             if (!string.IsNullOrEmpty(code))
             {
-                var lineBreak = new LineBreak();
-                this.Messages.Inlines.Add(lineBreak);
-                var lineBreak2 = new LineBreak();
-                this.Messages.Inlines.Add(lineBreak2);
-                var run = new Run(code) { FontWeight = System.Windows.FontWeights.Bold };
-                this.Messages.Inlines.Add(run);
+                this.Messages.Inlines.Add(new LineBreak());
+                this.Messages.Inlines.Add(new LineBreak());
+                this.Messages.Inlines.Add(new Run(code) { FontWeight = System.Windows.FontWeights.Bold });
             }
         }
 

@@ -56,30 +56,30 @@ namespace PriroBex.Models
         private void SendRequest(object sender, RoutedEventArgs e)
         {
             _loading = new LoadingDialog(LanguageUtil.GetInstance().GetValue(LanguageKey.SENDING_REQUEST));
-            SelectServicePackItem selectServicePackItem;
+            SelectServicePackItem validityItem;
             // SelectedItem is null when nothing is picked, and the "as" cast also yields null for
             // an item of another type, so both land in the same error path.
-            if ((selectServicePackItem = TimeValidity.SelectedItem as SelectServicePackItem) == null)
+            if ((validityItem = TimeValidity.SelectedItem as SelectServicePackItem) == null)
             {
                 base.Dispatcher.BeginInvoke(new Action(delegate
                 {
                     DialogHost.CloseDialogCommand.Execute(null, this);
                     DialogHost.Show(new MessageDialog(MessageDialog.ERROR_MESSAGE, LanguageUtil.GetInstance().GetValue(LanguageKey.INVALID_VALIDITY_TIME)), "RootDialog");
-                }), new object[0]);
+                }));
                 return;
             }
-            SelectServicePackItem selectServicePackItem2;
-            if ((selectServicePackItem2 = (CertProfile.SelectedItem as SelectServicePackItem)) == null)
+            SelectServicePackItem profileItem;
+            if ((profileItem = CertProfile.SelectedItem as SelectServicePackItem) == null)
             {
                 base.Dispatcher.BeginInvoke(new Action(delegate
                 {
                     DialogHost.CloseDialogCommand.Execute(null, this);
                     DialogHost.Show(new MessageDialog(MessageDialog.ERROR_MESSAGE, LanguageUtil.GetInstance().GetValue(LanguageKey.INVALID_CERT_PROFILE)), "RootDialog");
-                }), new object[0]);
+                }));
                 return;
             }
-            _validityTime = selectServicePackItem.Value;
-            _servicePack = selectServicePackItem2;
+            _validityTime = validityItem.Value;
+            _servicePack = profileItem;
             // Snapshot of the form at click time; the worker thread reads only _param, never the
             // controls, so later edits to the text boxes do not change what is sent.
             _param = new RenewCertParameter
@@ -100,7 +100,7 @@ namespace PriroBex.Models
                 // The request thread starts only after the loading dialog is shown, so the
                 // worker's close of _loading has a dialog to close.
                 new Thread(_sendRequest).Start();
-            }), new object[0]);
+            }));
         }
 
         /// <summary>
@@ -113,17 +113,17 @@ namespace PriroBex.Models
             // The token serial is filled in here rather than in SendRequest because reading
             // hardware info talks to the token and would block the UI thread.
             _param.tokenserial = hardwareInfo.SerialNumber;
-            string text = NorvovanCAClientWS.GetInstance(App.IsDevMode).RequestRenewCertificate(_param);
+            string response = NorvovanCAClientWS.GetInstance(App.IsDevMode).RequestRenewCertificate(_param);
             // A null reply or any reply starting with "ERR" in any letter case counts as failure;
             // any other text counts as success.
-            if (text == null || text.ToUpper().StartsWith("ERR"))
+            if (response == null || response.ToUpper().StartsWith("ERR"))
             {
-                _log.Error("Error load service packs: " + text);
+                _log.Error("Error load service packs: " + response);
                 base.Dispatcher.BeginInvoke(new Action(delegate
                 {
                     DialogHost.CloseDialogCommand.Execute(null, _loading);
-                    DialogHost.Show(new MessageDialog(MessageDialog.ERROR_MESSAGE, LanguageUtil.GetInstance().GetValue(LanguageKey.RENEW_CERT_FAIL), text ?? ""), "RootDialog");
-                }), new object[0]);
+                    DialogHost.Show(new MessageDialog(MessageDialog.ERROR_MESSAGE, LanguageUtil.GetInstance().GetValue(LanguageKey.RENEW_CERT_FAIL), response ?? ""), "RootDialog");
+                }));
             }
             else
             {
@@ -131,7 +131,7 @@ namespace PriroBex.Models
                 {
                     DialogHost.CloseDialogCommand.Execute(null, _loading);
                     DialogHost.Show(new MessageDialog(MessageDialog.INFO_MESSAGE, LanguageUtil.GetInstance().GetValue(LanguageKey.RENEW_CERT_SUCCESS)), "RootDialog");
-                }), new object[0]);
+                }));
             }
         }
     }

@@ -70,13 +70,13 @@ namespace PriroBex.Models
                 {
                     ServicePackItems.Add(new SelectServicePackItem
                     {
-                        DisplayText = (certPro.name),
-                        Value = (certPro.id) + "", 
+                        DisplayText = certPro.name,
+                        Value = certPro.id + "",
                     });
                 }
             }
-            SelectServiceLabel = (lan.GetValue(LanguageKey.SP_SELECT));
-            SelectTimeLabel = (lan.GetValue(LanguageKey.SP_SELECT_TIME));
+            SelectServiceLabel = lan.GetValue(LanguageKey.SP_SELECT);
+            SelectTimeLabel = lan.GetValue(LanguageKey.SP_SELECT_TIME);
             CustomerEmail = servicePackResp.customer.cstmrEmail;
             CustomerPhone = servicePackResp.customer.cstmrMobileNumber;
         }

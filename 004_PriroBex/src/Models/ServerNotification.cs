@@ -128,7 +128,7 @@ namespace PriroBex.Models
         /// </summary>
         private string GetTimeStamp(DateTime time)
         {
-            DateTime baseDateTime = new DateTime(1, 1, 1);
+            DateTime baseDateTime = DateTime.MinValue;
             if (time.CompareTo(DateTime.Now) > 0)
             {
                 return "";
@@ -137,10 +137,10 @@ namespace PriroBex.Models
             {
                 return "";
             }
-            TimeSpan ts;
             // Because future times already returned, this difference is never negative, so the
             // "not yet" branch below is never reached.
-            double secDiff = (double)((ts = DateTime.Now - time).TotalSeconds);
+            TimeSpan ts = DateTime.Now - time;
+            double secDiff = ts.TotalSeconds;
             if (secDiff < 0.0)
             {
                 return "not yet";

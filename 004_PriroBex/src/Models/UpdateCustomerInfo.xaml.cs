@@ -35,7 +35,7 @@ namespace PriroBex.Models
         /// </summary>
         private void UpdateInfo(object sender, RoutedEventArgs e)
         {
-            string phone = (this.Phone.Text ?? "").ToString();
+            string phone = this.Phone.Text ?? "";
             if (string.IsNullOrWhiteSpace(phone)) {
                 return;
             }
@@ -46,7 +46,7 @@ namespace PriroBex.Models
                 return;
             }
             this._phone = this.Phone.Text;
-            string email = (this.Email.Text ?? "").ToString();
+            string email = this.Email.Text ?? "";
             if (string.IsNullOrWhiteSpace(email))
             {
                 return;
@@ -115,7 +115,7 @@ namespace PriroBex.Models
             {
                 // A reply starting with "ERR" is turned into a readable message, and the raw reply
                 // is shown alongside it.
-                string errorMessage = string.Format("{0}",  NorvovanCAClientWSUtil.GetServiceErrorMessage(response));
+                string errorMessage = NorvovanCAClientWSUtil.GetServiceErrorMessage(response);
                 this.Dispatcher.BeginInvoke(
                 new Action(() => {
                     DialogHost.CloseDialogCommand.Execute(null, _loading);
