@@ -10,8 +10,9 @@ using Xunit;
 
 namespace Tests
 {
-    // Jobs 8 to 11, 13, 14, 17 and 18: NorvovanCAClientWS and the token layer in the order the
-    // program's handlers call them, against the FrontendWS stand-in.
+    // Renewal, validity, unlock by code, customer details and notifications: NorvovanCAClientWS
+    // and the token layer in the order the program's handlers call them, against the FrontendWS
+    // stand-in.
     public class CaServiceTests
     {
         private static readonly NorvovanCAClientWS Ca = NorvovanCAClientWS.GetInstance(false);
@@ -79,7 +80,7 @@ namespace Tests
                 Assert.Equal(dnsName, renewed.GetNameInfo(X509NameType.DnsName, false));
                 Assert.True(renewed.NotAfter > old.NotAfter);
                 Assert.Equal("DONE", Ca.CheckRenewRequestStatus(StandIns.TokenSerial, old.SerialNumber));
-                // Job 10: the CA counts the old certificate valid until the renewed one ends.
+                // The CA counts the old certificate valid until the renewed one ends.
                 Assert.Equal(renewed.NotAfter.ToString("yyyy-MM-dd HH:mm:ss"), Ca.GetRealTimeCerts(old.SerialNumber));
             }
             finally

@@ -10,7 +10,8 @@ using Xunit;
 
 namespace Tests
 {
-    // Jobs 7 and 12: the calls OcspChecker and _startUpAfterConnectedJobs make, against the test CA.
+    // OCSP status and the CA chain: the calls OcspChecker and _startUpAfterConnectedJobs make,
+    // against the test CA.
     public class CertTests
     {
         private static readonly X509Certificate2 Root = new X509Certificate2(Path.Combine(StandIns.Run, "ca", "root.cer"));

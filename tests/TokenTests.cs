@@ -6,7 +6,8 @@ using Xunit;
 
 namespace Tests
 {
-    // The token jobs (3, 4, 9, 15, 16, 19) on the SoftHSM2 stand-in token.
+    // Finding and unplugging the token, renewal keys, PIN unlock and change, token information,
+    // on the SoftHSM2 stand-in token.
     public class TokenTests
     {
         [Fact]

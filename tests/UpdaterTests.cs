@@ -10,7 +10,8 @@ using Xunit;
 
 namespace Tests
 {
-    // Jobs 2, 20 and 21: the part under the window, against the update server stand-in.
+    // Install info, registry values and updates: the part under the window, against the update
+    // server stand-in.
     public class UpdaterTests
     {
         public static readonly string Server = Environment.GetEnvironmentVariable("TM_SERVER") ?? "http://127.0.0.1:5080";
