@@ -134,10 +134,9 @@ namespace PriroBex
         }
         private void RequestRenewCert_Click(object sender, RoutedEventArgs e)
         {
-            object certificateModel = ((Button)sender).Tag;
             // The renewal, download and info buttons bind Tag to the whole CertificateModel. The
             // view, serial and OCSP buttons bind only its Content certificate.
-            _selectedCert = (CertificateModel)certificateModel;
+            _selectedCert = (CertificateModel)((Button)sender).Tag;
             try
             {
                 // No dialog identifier is given, so this opens on the default DialogHost. Later
@@ -152,8 +151,7 @@ namespace PriroBex
 
         private void CheckAnDownloadCert_Click(object sender, RoutedEventArgs e)
         {
-            object certificateModel = ((Button)sender).Tag;
-            _selectedCert = (CertificateModel)certificateModel;
+            _selectedCert = (CertificateModel)((Button)sender).Tag;
             try
             {
                 DialogHost.Show(new UserPinRequire(new DelegateCommand(_checkAndDownloadCertHandle)));
@@ -625,8 +623,7 @@ namespace PriroBex
         /// </summary>
         private void _showMoreInfo(object sender, RoutedEventArgs e)
         {
-            object certificateModel = ((Button)sender).Tag;
-            this._selectedCert = (CertificateModel)certificateModel;
+            this._selectedCert = (CertificateModel)((Button)sender).Tag;
             string message = LanguageUtil.GetInstance().GetValue(LanguageKey.INFO_CERT_LOADING);
             _showDialog(DialogType.LOADING, message, null);
             Thread t = new Thread(this._getCertExpireTime);

@@ -50,15 +50,6 @@ namespace PriroBex.Models
                 }
                 catch (Exception)
                 {
-                    if (!Dispatcher.CheckAccess())
-                    {
-                        Dispatcher.BeginInvoke(
-                            new Action(() =>
-                            {
-                                return;
-                            })
-                        );
-                    }
                 }
             });
             thread.Start();

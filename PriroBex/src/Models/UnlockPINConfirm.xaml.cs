@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Language;
@@ -49,11 +48,7 @@ namespace PriroBex.Models
 
                 try
                 {
-                    var certs = TokenCertificateUtil.ListAllCertificates();
-                    if (certs != null && certs.Count > 0 && certs.ElementAt(0) != null)
-                    {
-                        String SerialNumber = certs.ElementAt(0).SerialNumber;
-                    }
+                    TokenCertificateUtil.ListAllCertificates();
                 }
                 catch (Exception) {
                 }
