@@ -64,7 +64,7 @@ namespace PriroBex.Models
 
                 double percentage = bytesIn / totalBytes * 100;
 
-                this.label1.Text = SystemUtil.BytesToString(e.BytesReceived) + "/" + SystemUtil.BytesToString(e.TotalBytesToReceive);
+                this.sizeTxt.Text = SystemUtil.BytesToString(e.BytesReceived) + "/" + SystemUtil.BytesToString(e.TotalBytesToReceive);
                 this.percentageTxt.Text = Math.Truncate(percentage) + " %";
                 this.progressbar.Value = int.Parse(Math.Truncate(percentage).ToString());
             }
@@ -77,7 +77,7 @@ namespace PriroBex.Models
 
                         double percentage = bytesIn / totalBytes * 100;
 
-                        this.label1.Text = SystemUtil.BytesToString(e.BytesReceived) + "/" + SystemUtil.BytesToString(e.TotalBytesToReceive);
+                        this.sizeTxt.Text = SystemUtil.BytesToString(e.BytesReceived) + "/" + SystemUtil.BytesToString(e.TotalBytesToReceive);
                         this.percentageTxt.Text = Math.Truncate(percentage) + " %";
                         this.progressbar.Value = int.Parse(Math.Truncate(percentage).ToString());
                     })
@@ -107,7 +107,7 @@ namespace PriroBex.Models
             if (Dispatcher.CheckAccess())
             {
                 this.percentageTxt.Text = "Complete";
-                this.label1.Text = "";
+                this.sizeTxt.Text = "";
                 this.LaterBtn.Visibility = Visibility.Visible;
 
                 this.SetupBtn.IsEnabled = true;
@@ -120,7 +120,7 @@ namespace PriroBex.Models
                     new Action(() =>
                     {
                         this.percentageTxt.Text = "Complete";
-                        this.label1.Text = "";
+                        this.sizeTxt.Text = "";
                         this.LaterBtn.Visibility = Visibility.Visible;
 
                         this.SetupBtn.IsEnabled = true;
