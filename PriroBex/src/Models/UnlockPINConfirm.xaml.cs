@@ -46,13 +46,6 @@ namespace PriroBex.Models
                     _log.Error("SendUnlockCode - Get token info error: "+ ex.Message);
                 }
 
-                try
-                {
-                    TokenCertificateUtil.ListAllCertificates();
-                }
-                catch (Exception) {
-                }
-
                 // The entered confirmation code is sent as is; the reply either starts with "ERR"
                 // (any case) or carries the value passed to Pkcs11Util.UnlockPin below.
                 string response = NorvovanCAClientWS.GetInstance(App.IsDevMode).UnlockPin(code);
